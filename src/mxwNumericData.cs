@@ -1,0 +1,20 @@
+namespace NationalInstruments.SignalExpress.Shared
+{
+    public class mxwNumericData : mxwData
+    {
+        public mxwNumericData(mxwTask task)
+            : base(task)
+        {
+        }
+
+        public double NumericValue
+        {
+            get
+            {
+                return (double)Value;
+            }
+        }
+
+
+    }
+}
