@@ -23,30 +23,29 @@ namespace NationalInstruments.SignalExpress.Shared
         /// <summary>
         /// Copies through Add, so duplicates in the source are dropped; a null source throws.
         /// </summary>
-        public mxwPPCollection(mxwPPCollection item)
+        public mxwPPCollection(mxwPPCollection items)
             : this()
         {
-            AddRange(item);
+            AddRange(items);
         }
-        public mxwPPCollection(mxwProgrammaticParameter[] item)
+        public mxwPPCollection(mxwProgrammaticParameter[] items)
             : this()
         {
             // A null array gives an empty collection.
-            if (item == null)
+            if (items == null)
                 return;
-            for (int i = 0; i < item.Length; i++)
+            for (int i = 0; i < items.Length; i++)
             {
-                mxwProgrammaticParameter item1 = item[i];
-                Add(item1); ;
+                Add(items[i]);
             }
         }
 
         /// <summary>
         /// Items already present are skipped, so the call can be repeated without growing the list.
         /// </summary>
-        public void AddRange(mxwPPCollection item)
+        public void AddRange(mxwPPCollection items)
         {
-            IEnumerator<mxwProgrammaticParameter> enumerator = item.GetEnumerator();
+            IEnumerator<mxwProgrammaticParameter> enumerator = items.GetEnumerator();
             while (enumerator.MoveNext())
             {
                 Add(enumerator.Current);
